@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.FSharp.Collections;
 
 namespace Microsoft.Research.Filzbach
@@ -32,5 +33,38 @@ namespace Microsoft.Research.Filzbach
         protected abstract void likelihood();
         public abstract List<Tuple<int, double[]>> GetSimX();
         public abstract List<double[]> GetDataT();
+
+        /// <summary>
+        /// Metropolis sampler: returns the parameters' values at each of the steps after burnin.
+        /// </summary>
+        public List<double[]> fit(int burnin, int samples)
+        {
+            setup_data();
+            setup_parameters();
+            likelihood();
+            var current = metr_ltotnew;
+            var result = new List<double[]>();
+            for (int step = 0; step < burnin + samples; step++)
+            {
+                var p = ParameterDefinitions[random.Next(ParameterDefinitions.Count)];
+                var old = p.Value;
+                p.Value += (2 * random.NextDouble() - 1) * (p.Upper - p.Lower) / 20;
+                if (p.Value < p.Lower || p.Value > p.Upper)
+                {
+                    p.Value = old;
+                }
+                else
+                {
+                    likelihood();
+                    if (Math.Log(random.NextDouble()) < metr_ltotnew - current)
+                        current = metr_ltotnew;
+                    else
+                        p.Value = old;
+                }
+                if (step >= burnin)
+                    result.Add(ParameterDefinitions.Select(d => d.Value).ToArray());
+            }
+            return result;
+        }
     }
 }
