@@ -48,13 +48,10 @@ namespace Microsoft.Research.Filzbach
             {
                 var p = ParameterDefinitions[random.Next(ParameterDefinitions.Count)];
                 var old = p.Value;
-                p.Value += (2 * random.NextDouble() - 1) * (p.Upper - p.Lower) / 20;
-                if (p.Value < p.Lower || p.Value > p.Upper)
+                var next = old + (2 * random.NextDouble() - 1) * (p.Upper - p.Lower) / 20;
+                if (next >= p.Lower && next <= p.Upper)
                 {
-                    p.Value = old;
-                }
-                else
-                {
+                    p.Value = next;
                     likelihood();
                     if (Math.Log(random.NextDouble()) < metr_ltotnew - current)
                         current = metr_ltotnew;
