@@ -68,8 +68,6 @@ namespace Microsoft.Research.Filzbach.Model
             Tuple<double, int> returnPair = s_likelihood.Invoke(null);
             // Item1 becomes the total log-likelihood and Item2 the count of accepted points; the
             // int converts to double.
-            metr_ltotnew = 0.0;
-            metr_number_ok = 0.0;
             metr_ltotnew = returnPair.Item1;
             metr_number_ok = returnPair.Item2;
         }
